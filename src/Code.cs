@@ -9,7 +9,6 @@ namespace CodeGeneration
     public class CodeGenerationIgnoreAttribute : Attribute
     {
         public CodeGenerationIgnoreAttribute()
-            : base()
         {
 
         }
@@ -19,7 +18,6 @@ namespace CodeGeneration
     public class GenerateInteropControllerAttribute : Attribute
     {
         public GenerateInteropControllerAttribute()
-            : base()
         {
 
         }
@@ -29,7 +27,6 @@ namespace CodeGeneration
     public class GenerateInteropInterfaceAttribute : Attribute
     {
         public GenerateInteropInterfaceAttribute()
-            : base()
         {
 
         }
@@ -39,7 +36,6 @@ namespace CodeGeneration
     public class GenerateInteropDataObjectAttribute : Attribute
     {
         public GenerateInteropDataObjectAttribute()
-            : base()
         {
 
         }

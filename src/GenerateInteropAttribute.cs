@@ -22,7 +22,7 @@ namespace CodeGeneration
             _generationMode = mode;
         }
 
-        public StringType? StringType { get; set; } = null;
+        public StringType? StringType { get; set; }
 
         public bool GenerateManagedWrapper
         {
